@@ -13,6 +13,7 @@ public class Player : MonoBehaviour
     private float wakeUpTimer;    
     [SerializeField]
     private bool jumping;
+    bool jumpPressed;
     public Focus cam;
     Rigidbody2D rigid;
     float jumpForce;
@@ -88,6 +89,10 @@ public class Player : MonoBehaviour
                 angels[0].gameObject.SetActive(false);
             }
         }
+        if (Input.GetKeyDown(KeyCode.W))
+        {
+            jumpPressed = true;
+        }
     }
     public void GiveChair()
     {
@@ -101,7 +106,7 @@ public class Player : MonoBehaviour
     {
         if (wakeUp)
         {
-            if (Input.GetKeyDown(KeyCode.W)&& !jumping)
+            if (jumpPressed && !jumping)
             {
                 jumping = true;
                 rigid.AddForce(Vector2.up * jumpForce, ForceMode2D.Impulse);
@@ -121,6 +126,7 @@ public class Player : MonoBehaviour
         }
         transform.position += (Vector3)movement * Time.fixedDeltaTime * speed;
         rigid.velocity = new Vector2(0, rigid.velocity.y);
+        jumpPressed = false;
         if (Input.GetKeyDown(KeyCode.Q))
         {
             print(rigid.velocity);
