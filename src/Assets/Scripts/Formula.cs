@@ -20,8 +20,7 @@ public class Formula : MonoBehaviour
             spawnTimer += Time.deltaTime;
             if (spawnTimer > 2)
             {
-                GameObject temp = Instantiate(formulaPre);
-                temp.transform.position = spawns[Random.Range(0, 6)].position;
+                Instantiate(formulaPre).transform.position = spawns[Random.Range(0, 6)].position;
                 spawnTimer = 0;
             }
         }
